@@ -122,11 +122,13 @@ public class MainLevel: MonoBehaviour {
 			foreach (var item in p1Objectives)
 			{
 				playerOneWon = playerOneWon && item.GetComponent<BoxScript>().IsRetrieved;
+				if (item.GetComponent<BoxScript>().IsRetrieved) hud.MarkItemRetrieved(true, item.GetComponentInChildren<Renderer>().material.color);
 			}
 			var playerTwoWon = true;
 			foreach (var item in p2Objectives)
 			{
 				playerTwoWon = playerTwoWon && item.GetComponent<BoxScript>().IsRetrieved;
+				if (item.GetComponent<BoxScript>().IsRetrieved) hud.MarkItemRetrieved(false, item.GetComponentInChildren<Renderer>().material.color);
 			}
 
 			if (playerOneWon || playerTwoWon)

@@ -15,3 +15,66 @@ public class MatchTests
 		Assert.Equal(level.main.spawn2.position, level.player2.transform.position);
 	}
 }
+
+public class RoundTests
+{
+	// What the round spawned: copies of the loose-item and objective prefabs.
+	static Collider[] Spawned(Level level)
+	{
+		return System.Array.FindAll(Object.FindObjectsOfType<Collider>(), c => c.name == level.main.objectivePrefab.name || System.Array.Exists(level.main.items, i => i.name == c.name));
+	}
+
+	static string Score(Level level)
+	{
+		return level.hud.roundNumber.text + " " + level.hud.playerOneScore.text + ":" + level.hud.playerTwoScore.text;
+	}
+
+	[Fact]
+	public void MatchPlaysTwoRoundsToAFinalScore()
+	{
+		var level = Play.Level();
+		var round1 = Spawned(level);
+		Play.PickUp(level.player1, Object.FindObjectsOfType<BoxScript>()[0], "Pickup1");
+		level.player1.transform.position = Play.Goal1;
+		Play.Frames(3);
+		Assert.Equal("Round 2 1:0", Score(level));
+		Assert.Empty(System.Array.FindAll(round1, c => System.Array.IndexOf(Spawned(level), c) >= 0));
+		var boxes = Object.FindObjectsOfType<BoxScript>();
+		Assert.Equal(4, boxes.Length);
+		Assert.Equal(level.main.spawn1.position, level.player1.transform.position);
+
+		// Player two's boxes are the second and fourth spawned; a retrieved one is ticked on its own side.
+		Play.PickUp(level.player2, boxes[1], "Pickup2");
+		level.player2.transform.position = Play.Goal1;
+		Play.Frames(2);
+		Assert.True(level.hud.playerTwoItems.Ticked(0));
+		Assert.False(level.hud.playerTwoItems.Ticked(1) || level.hud.playerOneItems.Ticked(0) || level.hud.playerOneItems.Ticked(1));
+		Play.PickUp(level.player2, boxes[3], "Pickup2");
+		level.player2.transform.position = Play.Goal1;
+		Play.Frames(30);
+		Assert.Equal("Round 2 1:1", Score(level));
+		Assert.Empty(Object.FindObjectsOfType<BoxScript>());
+	}
+
+	[Fact]
+	public void BothSidesDoneInOneFrameGoesToPlayerOne()
+	{
+		var level = Play.Level();
+		var boxes = Object.FindObjectsOfType<BoxScript>();
+		Play.PickUp(level.player1, boxes[0], "Pickup1");
+		Play.PickUp(level.player2, boxes[1], "Pickup2");
+		level.player1.transform.position = level.player2.transform.position = Play.Goal1;
+		Play.Frames(3);
+		Assert.Equal("Round 2 1:0", Score(level));
+	}
+
+	[Fact]
+	public void HudHidesSlotsBeyondTheGivenColours()
+	{
+		var hud = Play.Level().hud;
+		hud.InitItems(new[] { Color.white, Color.black, Color.white }, new[] { Color.black });
+		Assert.True(hud.playerOneItems.Shown(1) && !hud.playerTwoItems.Shown(1));
+		hud.InitItems(new[] { Color.white }, new Color[0]);
+		Assert.False(hud.playerOneItems.Shown(1) || hud.playerTwoItems.Shown(0));
+	}
+}

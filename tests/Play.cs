@@ -24,6 +24,20 @@ static class Play
 		for (var i = 0; i < frames; i++) Engine.Frame(1f / 60);
 	}
 
+	public static readonly Vector3 Goal1 = new Vector3(-15, 1, 0);
+
+	// The player steps onto the box and holds the pickup axis for a frame.
+	public static void PickUp(GameObject player, BoxScript box, string axis)
+	{
+		player.transform.position = box.transform.position;
+		Frames(1, (axis, 1));
+	}
+
+	public static bool Ticked(this HUD.Item[] items, int i)
+	{
+		return items[i].checkMark.gameObject.activeSelf;
+	}
+
 	public static bool Shown(this HUD.Item[] items, int i)
 	{
 		return items[i].swatch.gameObject.activeSelf;
