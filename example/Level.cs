@@ -36,24 +36,15 @@ public class Level
 		level.player1 = Player("Player1", "1", spawn1, left, right);
 		level.player2 = Player("Player2", "2", spawn2, left, right);
 
-		var speed = Make("SpeedPickup", Vector3.zero, prefab: true);
-		speed.AddComponent<SpeedScript>().speed = 20;
-		AddCollider(speed, 0.5f, false);
-		var trap = Make("Trap", Vector3.zero, prefab: true);
-		trap.AddComponent<TrapScript>();
-		AddCollider(trap, 0.5f, false);
-		var marker = Make("Marker", Vector3.zero, prefab: true);
-		marker.AddComponent<CompletionScript>();
-		AddCollider(marker, 0.5f, false);
-		var box = Make("Box", Vector3.zero, prefab: true);
-		box.AddComponent<BoxScript>();
-		AddCollider(box, 0.5f, false);
+		var speed = Item<SpeedScript>("SpeedPickup");
+		speed.GetComponent<SpeedScript>().speed = 20;
+		var box = Item<BoxScript>("Box");
 		box.AddComponent<Renderer>();
 
 		var hud = Make("HUD", Vector3.zero);
 		level.hud = hud.AddComponent<HUD>();
-		level.hud.playerOneItems = new[] { Item(hud), Item(hud) };
-		level.hud.playerTwoItems = new[] { Item(hud), Item(hud) };
+		level.hud.playerOneItems = new[] { Slot(hud), Slot(hud) };
+		level.hud.playerTwoItems = new[] { Slot(hud), Slot(hud) };
 		level.hud.playerOneScore = Make("PlayerOneScore", Vector3.zero, hud).AddComponent<Text>();
 		level.hud.playerTwoScore = Make("PlayerTwoScore", Vector3.zero, hud).AddComponent<Text>();
 		level.hud.roundNumber = Make("RoundNumber", Vector3.zero, hud).AddComponent<Text>();
@@ -91,7 +82,7 @@ public class Level
 		level.main.spawn2 = spawn2.transform;
 		level.main.player1 = level.player1;
 		level.main.player2 = level.player2;
-		level.main.items = new[] { speed, trap, marker };
+		level.main.items = new[] { speed, Item<TrapScript>("Trap"), Item<CompletionScript>("Marker") };
 		level.main.transformPar = itemLocations;
 		level.main.objectivePrefab = box;
 		level.main.boxMaterials = new[] { Paint(1, 0, 0), Paint(0, 1, 0), Paint(0, 0, 1), Paint(1, 1, 0) };
@@ -112,6 +103,15 @@ public class Level
 		var c = g.AddComponent<Collider>();
 		c.radius = radius;
 		c.isTrigger = trigger;
+	}
+
+	// A loose-item or objective prefab.
+	static GameObject Item<T>(string name) where T : Component
+	{
+		var item = Make(name, Vector3.zero, prefab: true);
+		item.AddComponent<T>();
+		AddCollider(item, 0.5f, false);
+		return item;
 	}
 
 	static GameObject Player(string name, string n, GameObject spawn, GameObject left, GameObject right)
@@ -144,7 +144,7 @@ public class Level
 		return foot;
 	}
 
-	static HUD.Item Item(GameObject hud)
+	static HUD.Item Slot(GameObject hud)
 	{
 		var item = new HUD.Item();
 		item.swatch = Make("Swatch", Vector3.zero, hud).AddComponent<Image>();

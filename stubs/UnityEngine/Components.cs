@@ -10,10 +10,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			velocity += force;
-		}
+		public void AddForce(Vector3 force, ForceMode mode) => velocity += force;
 	}
 
 	// A sphere of a host-set radius.
@@ -31,7 +28,7 @@ namespace UnityEngine
 
 		public Rigidbody connectedBody
 		{
-			get { return body; }
+			get => body;
 			set
 			{
 				body = value;
@@ -57,35 +54,20 @@ namespace UnityEngine
 		readonly Dictionary<int, Vector4> vectors = new Dictionary<int, Vector4>();
 		public Color color;
 
-		public void SetFloat(int nameID, float value)
-		{
-			floats[nameID] = value;
-		}
+		public void SetFloat(int nameID, float value) => floats[nameID] = value;
 
-		public void SetVector(int nameID, Vector4 value)
-		{
-			vectors[nameID] = value;
-		}
+		public void SetVector(int nameID, Vector4 value) => vectors[nameID] = value;
 
-		public float GetFloat(string name)
-		{
-			return floats.GetValueOrDefault(Shader.PropertyToID(name));
-		}
+		public float GetFloat(string name) => floats.GetValueOrDefault(Shader.PropertyToID(name));
 
-		public Vector4 GetVector(string name)
-		{
-			return vectors.GetValueOrDefault(Shader.PropertyToID(name));
-		}
+		public Vector4 GetVector(string name) => vectors.GetValueOrDefault(Shader.PropertyToID(name));
 	}
 
 	public static class Shader
 	{
 		static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
 
-		public static int PropertyToID(string name)
-		{
-			return ids.TryGetValue(name, out var id) ? id : ids[name] = ids.Count + 1;
-		}
+		public static int PropertyToID(string name) => ids.TryGetValue(name, out var id) ? id : ids[name] = ids.Count + 1;
 	}
 
 	public class Camera : Component

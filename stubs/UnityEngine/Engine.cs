@@ -97,10 +97,7 @@ namespace UnityEngine
 			touching.RemoveWhere(p => p.Item1.destroyed || p.Item2.destroyed);
 		}
 
-		static void Run(MonoBehaviour script, string method)
-		{
-			Try(() => script.Call(method), script.GetType().Name + "." + method, null);
-		}
+		static void Run(MonoBehaviour script, string method) => Try(() => script.Call(method), script.GetType().Name + "." + method, null);
 
 		// A script's exception is printed and the frame goes on.
 		static void Try(Action action, string where, Action failed)
@@ -124,25 +121,16 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static float GetAxis(string axisName)
-		{
-			return Engine.axes.GetValueOrDefault(axisName);
-		}
+		public static float GetAxis(string axisName) => Engine.axes.GetValueOrDefault(axisName);
 	}
 
 	public static class Random
 	{
 		static System.Random random = new System.Random();
 
-		public static void InitState(int seed)
-		{
-			random = new System.Random(seed);
-		}
+		public static void InitState(int seed) => random = new System.Random(seed);
 
-		public static int Range(int minInclusive, int maxExclusive)
-		{
-			return random.Next(minInclusive, maxExclusive);
-		}
+		public static int Range(int minInclusive, int maxExclusive) => random.Next(minInclusive, maxExclusive);
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

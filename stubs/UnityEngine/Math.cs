@@ -46,15 +46,9 @@ namespace UnityEngine
 			}
 		}
 
-		public void Normalize()
-		{
-			this = normalized;
-		}
+		public void Normalize() => this = normalized;
 
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-		{
-			return a + (b - a) * Math.Clamp(t, 0, 1);
-		}
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 
 		internal static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		internal static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
@@ -91,32 +85,16 @@ namespace UnityEngine
 
 		public static Quaternion identity => new Quaternion { w = 1 };
 
-		// The rotation whose forward is the given direction and whose up leans toward the world's up.
+		// Turned about y, then tilted about x, so that forward is the given direction and up leans
+		// toward the world's up.
 		public static Quaternion LookRotation(Vector3 forward)
 		{
 			var f = forward.normalized;
 			if (f.magnitude == 0) return identity;
-			var r = Vector3.Cross(Vector3.up, f).normalized;
-			var u = Vector3.Cross(f, r);
-			var trace = r.x + u.y + f.z;
-			float s;
-			if (trace > 0)
-			{
-				s = (float)Math.Sqrt(trace + 1) * 2;
-				return new Quaternion { w = s / 4, x = (u.z - f.y) / s, y = (f.x - r.z) / s, z = (r.y - u.x) / s };
-			}
-			if (r.x > u.y && r.x > f.z)
-			{
-				s = (float)Math.Sqrt(1 + r.x - u.y - f.z) * 2;
-				return new Quaternion { w = (u.z - f.y) / s, x = s / 4, y = (u.x + r.y) / s, z = (f.x + r.z) / s };
-			}
-			if (u.y > f.z)
-			{
-				s = (float)Math.Sqrt(1 + u.y - r.x - f.z) * 2;
-				return new Quaternion { w = (f.x - r.z) / s, x = (u.x + r.y) / s, y = s / 4, z = (f.y + u.z) / s };
-			}
-			s = (float)Math.Sqrt(1 + f.z - r.x - u.y) * 2;
-			return new Quaternion { w = (r.y - u.x) / s, x = (f.x + r.z) / s, y = (f.y + u.z) / s, z = s / 4 };
+			var yaw = Math.Atan2(f.x, f.z) / 2;
+			var pitch = -Math.Asin(f.y) / 2;
+			float cy = (float)Math.Cos(yaw), sy = (float)Math.Sin(yaw), cx = (float)Math.Cos(pitch), sx = (float)Math.Sin(pitch);
+			return new Quaternion { x = cy * sx, y = sy * cx, z = -sy * sx, w = cy * cx };
 		}
 
 		// Rotates a vector: v + 2w(q x v) + 2 q x (q x v).
@@ -181,10 +159,7 @@ namespace UnityEngine
 		}
 
 		// Grows the size, so each side moves out by half the amount.
-		public void Expand(float amount)
-		{
-			size += new Vector3(amount, amount, amount);
-		}
+		public void Expand(float amount) => size += new Vector3(amount, amount, amount);
 	}
 
 	public struct Ray
@@ -242,10 +217,7 @@ namespace UnityEngine
 	{
 		readonly Keyframe[] keys;
 
-		public AnimationCurve(params Keyframe[] keys)
-		{
-			this.keys = keys;
-		}
+		public AnimationCurve(params Keyframe[] keys) => this.keys = keys;
 
 		// Linear between its keys, clamped at the ends.
 		public float Evaluate(float time)

@@ -17,26 +17,14 @@ namespace UnityEngine
 
 		public virtual string name { get; set; }
 
-		public int GetInstanceID()
-		{
-			return id != 0 ? id : id = ++lastID;
-		}
+		public int GetInstanceID() => id != 0 ? id : id = ++lastID;
 
-		public override string ToString()
-		{
-			return name + " (" + GetType().Name + ")";
-		}
+		public override string ToString() => name + " (" + GetType().Name + ")";
 
-		public static void print(object message)
-		{
-			Console.WriteLine(message);
-		}
+		public static void print(object message) => Console.WriteLine(message);
 
 		// Done at the end of the frame.
-		public static void Destroy(Object obj)
-		{
-			Engine.destroys.Add(obj);
-		}
+		public static void Destroy(Object obj) => Engine.destroys.Add(obj);
 
 		// Copies a prefab and its children into the scene.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -47,10 +35,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return Engine.objects.SelectMany(g => g.components).OfType<T>().ToArray();
-		}
+		public static T[] FindObjectsOfType<T>() where T : Object => Engine.objects.SelectMany(g => g.components).OfType<T>().ToArray();
 
 		internal Object Clone()
 		{
@@ -90,26 +75,14 @@ namespace UnityEngine
 			components.Add(component);
 		}
 
-		public T GetComponent<T>()
-		{
-			return components.OfType<T>().FirstOrDefault();
-		}
+		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-		public T GetComponentInChildren<T>()
-		{
-			return GetComponentsInChildren<T>().FirstOrDefault();
-		}
+		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
 		// The object itself first, then its children.
-		public T[] GetComponentsInChildren<T>()
-		{
-			return transform.Walk().SelectMany(t => t.gameObject.components).OfType<T>().ToArray();
-		}
+		public T[] GetComponentsInChildren<T>() => transform.Walk().SelectMany(t => t.gameObject.components).OfType<T>().ToArray();
 
-		public void SetActive(bool value)
-		{
-			activeSelf = value;
-		}
+		public void SetActive(bool value) => activeSelf = value;
 
 		internal GameObject Copy(Transform parent)
 		{
@@ -117,14 +90,8 @@ namespace UnityEngine
 			copy.transform.position = transform.position;
 			copy.transform.rotation = transform.rotation;
 			copy.transform.parent = parent;
-			foreach (var c in components)
-			{
-				if (!(c is Transform)) copy.Add((Component)c.Clone());
-			}
-			foreach (var child in transform.children.ToArray())
-			{
-				child.gameObject.Copy(copy.transform);
-			}
+			foreach (var c in components) if (!(c is Transform)) copy.Add((Component)c.Clone());
+			foreach (var child in transform.children.ToArray()) child.gameObject.Copy(copy.transform);
 			return copy;
 		}
 	}
@@ -136,27 +103,18 @@ namespace UnityEngine
 
 		public override string name
 		{
-			get { return gameObject.name; }
-			set { gameObject.name = value; }
+			get => gameObject.name;
+			set => gameObject.name = value;
 		}
 
-		public T GetComponent<T>()
-		{
-			return gameObject.GetComponent<T>();
-		}
+		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-		public T[] GetComponentsInChildren<T>()
-		{
-			return gameObject.GetComponentsInChildren<T>();
-		}
+		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
 
 		// Calls the method on every script of the object that has one.
 		public void SendMessage(string methodName, object value)
 		{
-			foreach (var script in gameObject.components.OfType<MonoBehaviour>().ToArray())
-			{
-				script.Call(methodName, value);
-			}
+			foreach (var script in gameObject.components.OfType<MonoBehaviour>().ToArray()) script.Call(methodName, value);
 		}
 	}
 
@@ -170,7 +128,7 @@ namespace UnityEngine
 		// World position; children move along.
 		public Vector3 position
 		{
-			get { return localPosition; }
+			get => localPosition;
 			set
 			{
 				var delta = value - localPosition;
@@ -181,7 +139,7 @@ namespace UnityEngine
 
 		public Transform parent
 		{
-			get { return parentTransform; }
+			get => parentTransform;
 			set
 			{
 				parentTransform?.children.Remove(this);
@@ -193,10 +151,7 @@ namespace UnityEngine
 		internal IEnumerable<Transform> Walk()
 		{
 			yield return this;
-			foreach (var child in children)
-			{
-				foreach (var t in child.Walk()) yield return t;
-			}
+			foreach (var child in children) foreach (var t in child.Walk()) yield return t;
 		}
 	}
 
