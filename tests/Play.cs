@@ -33,6 +33,11 @@ static class Play
 		Frames(1, (axis, 1));
 	}
 
+	public static T Spawn<T>(GameObject prefab, Vector3 at)
+	{
+		return ((GameObject)Object.Instantiate(prefab, at, Quaternion.identity)).GetComponent<T>();
+	}
+
 	public static bool Ticked(this HUD.Item[] items, int i)
 	{
 		return items[i].checkMark.gameObject.activeSelf;
