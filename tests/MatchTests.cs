@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,15 +15,6 @@ public class MatchTests
 		Assert.Equal(level.main.spawn1.position, level.player1.transform.position);
 		Assert.Equal(level.main.spawn2.position, level.player2.transform.position);
 	}
-}
-
-public class RoundTests
-{
-	// What the round spawned: copies of the loose-item and objective prefabs.
-	static Collider[] Spawned(Level level)
-	{
-		return System.Array.FindAll(Object.FindObjectsOfType<Collider>(), c => c.name == level.main.objectivePrefab.name || System.Array.Exists(level.main.items, i => i.name == c.name));
-	}
 
 	static string Score(Level level)
 	{
@@ -33,12 +25,13 @@ public class RoundTests
 	public void MatchPlaysTwoRoundsToAFinalScore()
 	{
 		var level = Play.Level();
-		var round1 = Spawned(level);
+		var round1 = Object.FindObjectsOfType<Collider>();
 		Play.PickUp(level.player1, Object.FindObjectsOfType<BoxScript>()[0], "Pickup1");
 		level.player1.transform.position = Play.Goal1;
 		Play.Frames(3);
 		Assert.Equal("Round 2 1:0", Score(level));
-		Assert.Empty(System.Array.FindAll(round1, c => System.Array.IndexOf(Spawned(level), c) >= 0));
+		// Of round 1's colliders only the players' and the goals' are left.
+		Assert.Equal(4, round1.Intersect(Object.FindObjectsOfType<Collider>()).Count());
 		var boxes = Object.FindObjectsOfType<BoxScript>();
 		Assert.Equal(4, boxes.Length);
 		Assert.Equal(level.main.spawn1.position, level.player1.transform.position);
