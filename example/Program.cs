@@ -15,8 +15,7 @@ while ((line = Console.ReadLine()) != null)
 	var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 	if (words.Length == 0) continue;
 	var axes = words.Skip(1).Select(w => w.Split('=')).ToArray();
-	float value = 0;
-	if (!int.TryParse(words[0], out var frames) || frames < 0 || axes.Any(a => a.Length != 2 || !float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)))
+	if (!int.TryParse(words[0], out var frames) || frames < 0 || axes.Any(a => a.Length != 2 || !float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out _)))
 	{
 		Console.WriteLine("cannot read the line, skipped: " + line);
 		continue;
