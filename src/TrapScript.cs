@@ -19,7 +19,8 @@ public class TrapScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		// The first contact only arms the trap; the second stops the player and removes the trap.
+		// Only players count: the first contact arms the trap; the second stops the player and removes the trap.
+		if (other.gameObject.GetComponent<PlayerScript>() == null) return;
 		if (!test) {
 			test = true;
 		}
