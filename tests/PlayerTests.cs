@@ -67,7 +67,7 @@ public class PlayerTests
 		var player = level.player1.GetComponent<PlayerScript>();
 		var start = level.player1.transform.position;
 		var trap = Play.Spawn<TrapScript>(level.main.items[1], start + Vector3.forward * 3);
-		// A box neither arms nor springs it.
+		// A box does not arm it.
 		Object.FindObjectsOfType<BoxScript>()[0].transform.position = trap.transform.position;
 		Play.Frames(1);
 		for (var contact = 1; contact <= 2; contact++)
