@@ -22,19 +22,19 @@ public class PlayerScript : MonoBehaviour {
 	float defaultSpeed;
 	float time;
 	public float timeUp;
-	bool test;
+	bool speedChanged;
 
 	// Use this for initialization
 	void Start () {
 		rigidBody = GetComponent<Rigidbody>();
 		objectC = GetComponent<Collider> ();
 		defaultSpeed = maxSpeed;
-		test = false;
+		speedChanged = false;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if (test) {
+		if (speedChanged) {
 			time += Time.deltaTime;
 			// Restores the speed captured in Start once timeUp seconds pass after changeSpeed.
 			if (time > timeUp) {
@@ -81,7 +81,7 @@ public class PlayerScript : MonoBehaviour {
 	public void changeSpeed(float num)
 	{
 		maxSpeed = num;
-		test = true;
+		speedChanged = true;
 		time = 0f;
 	}
 
