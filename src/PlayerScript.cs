@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public class PlayerScript : MonoBehaviour {
 
@@ -42,13 +41,11 @@ public class PlayerScript : MonoBehaviour {
 			}
 		}
 
-		Vector3 inputDirection = Vector3.zero;
-
-		inputDirection = new Vector3 (Input.GetAxis (horizontalAxis), 0, Input.GetAxis(verticalAxis)); 
+		Vector3 inputDirection = new Vector3 (Input.GetAxis (horizontalAxis), 0, Input.GetAxis(verticalAxis)); 
 		// Normalized so diagonal input is no faster than straight input.
 		inputDirection.Normalize();
 
-		Vector3 targetVelocity = Vector3.zero;
+		Vector3 targetVelocity;
 
 		if (inputDirection.magnitude > 0f ) {
 			targetVelocity = rigidBody.velocity + acceleration * inputDirection;
