@@ -25,20 +25,20 @@ public class EchoVisualizer : MonoBehaviour
 	{
 		while( true )
 		{
-			var lastKnowPlayerPosition = playerTransform.position;
+			var lastKnownPlayerPosition = playerTransform.position;
 			// Kept only if the inner loop never runs; otherwise it is the last frame's movement,
 			// which sets the footprint's facing.
 			var playerForward = Vector3.forward;
 			var distanceTravelled = 0f;
 			while (distanceTravelled < minPlayerDelta)
 			{
-				distanceTravelled += (lastKnowPlayerPosition - playerTransform.position).magnitude;
-				playerForward = playerTransform.position - lastKnowPlayerPosition;
-				lastKnowPlayerPosition = playerTransform.position;
+				distanceTravelled += (lastKnownPlayerPosition - playerTransform.position).magnitude;
+				playerForward = playerTransform.position - lastKnownPlayerPosition;
+				lastKnownPlayerPosition = playerTransform.position;
 				yield return null;
 			}
 			EchoWave(playerTransform, playerForward);
-			lastKnowPlayerPosition = playerTransform.transform.position;
+			lastKnownPlayerPosition = playerTransform.position;
 		}
 
 	}
