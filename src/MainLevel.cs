@@ -43,8 +43,7 @@ public class MainLevel: MonoBehaviour {
 		// Round 1 spawns 2 loose items and round 2 spawns 4; locations are random and can repeat.
 		for(; i< round * 2; i++)
 		{
-			var d = spawn(itemLocations[Random.Range(0, itemLocations.Length)], items[Random.Range(0,items.Length)]);
-			itemsSpawned.Add(d);
+			itemsSpawned.Add(spawn(itemLocations[Random.Range(0, itemLocations.Length)], items[Random.Range(0,items.Length)]));
 		}
 		i = 0;
 

@@ -50,9 +50,7 @@ float HFov()
     float vFov = camera.fov * Mathf.Deg2Rad;
     // e.g. a 60 degree vertical FOV at 16:9 gives about 91 degrees horizontally.
     float hFov = 2 * Mathf.Atan( Mathf.Tan( vFov / 2 ) * camera.aspect);
-    float hFov2 = Mathf.Rad2Deg * hFov;
-
-    return hFov2;
+    return Mathf.Rad2Deg * hFov;
 }
 
 }
