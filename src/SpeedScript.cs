@@ -10,7 +10,7 @@ public class SpeedScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		objectC = GetComponent<Collider>();
-		objectC.isTrigger = true;;
+		objectC.isTrigger = true;
 	}
 	
 	// Update is called once per frame

@@ -9,7 +9,7 @@ public class TrapScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		objectC = GetComponent<Collider>();
-		objectC.isTrigger = true;;
+		objectC.isTrigger = true;
 	}
 	
 	// Update is called once per frame
